@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class LoadingAnimate : MonoBehaviour {
+
+    public Loading loading;
+    public RectTransform car;
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+}

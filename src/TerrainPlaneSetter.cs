@@ -1,0 +1,145 @@
+using UnityEngine;
+using System;
+using Random = UnityEngine.Random;
+
+public class TerrainPlaneSetter : MonoBehaviour {
+    public Terrain targetTerrain;
+    public bool cancelFlag;
+    public float currentProcess;
+    public TerrainSetterMode setterMode;
+    public float availablePointHighAdjustOffset;
+    public TerrainColliderDetectFace detectFace;
+    public float detectHighOffset = 1000f;
+    public int processMinCount = 50000000;
+    public bool showDebug = true;
+    /// <summary>
+    /// 目标xz轴单位长度
+    /// </summary>
+    /// <value>The target unit.</value>
+    public Vector3 targetUnit {
+        get {
+            return targetTerrain.terrainData.heightmapScale;
+        }
+    }
+    public void Reset() {
+        targetTerrain = Terrain.activeTerrain;
+    }
+
+    public float[,] CheckTerrainHeightValue(float[,] heights, ref Vector3 worldPosition, float applyHighOffset, TerrainSetterMode mode = TerrainSetterMode.TargetHeight) {
+        var position = WorldToTerrainPostion(worldPosition);
+
+        if (IsAvailableIndex(position.x, targetTerrain.terrainData.heightmapResolution) && IsAvailableIndex(position.z, targetTerrain.terrainData.heightmapResolution) && IsAvailableHeight(position - Vector3.up * WorldHeightToTerrainHeight(applyHighOffset), mode)) {
+            heights[(int) position.z, (int) position.x] = position.y + WorldHeightToTerrainHeight(applyHighOffset);
+        }
+        return heights;
+    }
+
+    public bool IsAvailableHeight(Vector3 terrainPosition, TerrainSetterMode mode = TerrainSetterMode.TargetHeight) {
+        bool flag = false;
+        if (flag == false && mode == TerrainSetterMode.TargetHeight) {
+            flag = true;
+            return flag;
+        }
+        var heightValue = GetTerrainHeight((int) terrainPosition.x, (int) terrainPosition.z);
+        if (flag == false && (mode == TerrainSetterMode.OnlyIncreaseHeight && heightValue < terrainPosition.y)) {
+            flag = true;
+        }
+        if (flag == false && (mode == TerrainSetterMode.OnlyDecreaseHeigh && heightValue > terrainPosition.y)) {
+            flag = true;
+        }
+        return flag;
+    }
+
+    public static bool IsAvailableIndex(float value, int heightmapReSolution) {
+        if (value >= 0 && value < heightmapReSolution) {
+            return true;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// world center position value to terrain postionvalue
+    /// </summary>
+    /// <param name="worldPosition">World position.</param>
+    public Vector3 WorldToTerrainPostion(Vector3 worldPosition) {
+        var localPosition = targetTerrain.transform.InverseTransformPoint(worldPosition);
+
+        localPosition = new Vector3(Mathf.RoundToInt(localPosition.x / targetUnit.x), localPosition.y / targetUnit.y, (float) Mathf.RoundToInt(localPosition.z / targetUnit.z));
+        return localPosition;
+    }
+
+    /// <summary>
+    /// terrain xy position to world center pose
+    /// </summary>
+    /// <returns>The to world position.</returns>
+    /// <param name="x">The x coordinate.</param>
+    /// <param name="y">The y coordinate.</param>
+    public Vector3 TerrainToWorldPosition(int x, int y) {
+        var position = new Vector3(x, GetTerrainHeight(x, y), y);
+        return TerrainToWorldPosition(position);
+    }
+
+    public float WorldHeightToTerrainHeight(float worldHeight) {
+        return worldHeight / targetUnit.y;
+    }
+
+    public float TerrainHeightToWorldHeight(float terrainHeight) {
+        return terrainHeight * targetUnit.y;
+    }
+
+    private float GetTerrainHeight(int x, int y) {
+        return GetTerrainHeight(targetTerrain.terrainData, x, y);
+    }
+
+    public static float GetTerrainHeight(TerrainData terrainData, int x, int y) {
+        return terrainData.GetHeights(x, y, 1, 1)[0, 0];
+    }
+
+    /// <summary>
+    /// convert terrain position height to world position height.
+    /// </summary>
+    /// <returns>The to world position.</returns>
+    /// <param name="position">Position.</param>
+    public Vector3 TerrainToWorldPosition(Vector3 terrainPosition) {
+        var localPosition = new Vector3(terrainPosition.x * targetUnit.x, terrainPosition.y * targetUnit.y, terrainPosition.z * targetUnit.z);
+        return targetTerrain.transform.TransformPoint(localPosition);
+    }
+
+    [ContextMenu("SetTerrainPlane")]
+    public void SetTerrainPlane() {
+        if (targetTerrain == null) {
+            Debug.LogError("Error terrain is null");
+            return;
+        }
+    }
+
+    public float CheckFacePoint(float heightValue, float tempValue, TerrainColliderDetectFace faceValue) {
+        if (faceValue == TerrainColliderDetectFace.UpFace) {
+            heightValue = Mathf.Max(heightValue, tempValue);
+        } else {
+            heightValue = Mathf.Min(heightValue, tempValue);
+        };
+        return heightValue;
+    }
+
+    private bool IsAvailableCollider(RaycastHit hit) {
+        bool flag = false;
+        if (hit.collider.transform == this.transform) {
+            flag = true;
+        } else if (hit.collider.transform.IsChildOf(this.transform)) {
+            flag = true;
+        }
+        return flag;
+    }
+
+    public enum TerrainColliderDetectFace {
+        UpFace,
+        DownFace,
+    }
+
+    public enum TerrainSetterMode {
+        TargetHeight,
+        OnlyIncreaseHeight,
+        OnlyDecreaseHeigh,
+    }
+}

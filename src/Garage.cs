@@ -77,7 +77,7 @@ public class Garage : SDKComponent
         for (int i = 0; i < carKeys.Count; i++) {
             GameDataEditor.GDECarData tempCar; GDEDataExtensions.TryGetCustom(carKeys[i], out tempCar);
             if (Main.ItemGameModeCheck(tempCar.itemGameMode, isAtvMode)) {
-                this.CheckCarSurface(tempCar);
+                CheckCarSurface(tempCar);
                 cars.Add(tempCar);
             }
         }

@@ -2,8 +2,9 @@ using UnityEngine;
 using UnityEngine.UI;
 using GameDataEditor;
 using NVUnitySDK;
+using EnhancedUI.EnhancedScroller;
 
-public class ItemBuyButton : MonoBehaviour
+public class ItemBuyButton : EnhancedScrollerCellView
 {
 	public enum ItemType
 	{

@@ -1,0 +1,180 @@
+// The Garage scene. Click: Garage/PlayButton, Garage/BuyCarButton, Garage/UpgradeButton, Garage/RealMoneyBuyButton,
+// Garage/PaintTab, Garage/WheelTab, Garage/UpgradeTab, Garage/BuyCarTab, Garage/Top/TopBar/DailyButton,
+// Garage/Top/TopBar/FirstPurchaseButton, Garage/Top/TopBar/FirstPurchaseWindow/Buy, Garage/LevelAndScenePanel/Panel/Back.
+// Drag: Garage/BuyCarScroller, Garage/PaintScroller, Garage/WheelScroller. Levels: send Garage/LevelAndScenePanel/Panel/LevelSelect/Grid/Level1 OnClick.
+// Windows made at run time: InfoWindow/Yes, InfoWindow/No, WatchAdToUnlockItem/Pay, WatchAdToUnlockItem/Watch, WatchAdToUnlockItem/Close.
+using System;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+using EnhancedUI.EnhancedScroller;
+using GameDataEditor;
+
+public static partial class Scenes
+{
+	public static void BuildGarage()
+	{
+		foreach (string key in GDEDataExtensions.GetKeysList<GDECarData>())
+		{
+			GDECarData car;
+			GDEDataExtensions.TryGetCustom(key, out car);
+			GameObject bus = new GameObject(car.toshow);
+			StandIn.AddResource("ShowBus/" + car.toshow, bus);
+			PartyBus partyBus = bus.AddComponent<PartyBus>();
+			partyBus.CarName = key;
+			partyBus.body = new Material();
+			partyBus.wheel = new Material();
+			partyBus.useBodyTex = true;
+		}
+
+		GameObject root = Obj("Garage");
+		root.SetActive(false);
+		Transform r = root.transform;
+		Garage g = root.AddComponent<Garage>();
+		g.busSpace = Obj("BusSpace", r).transform;
+		g.ccamera = Obj("Camera", r).transform;
+		Transform top = Obj("Top", r).transform;
+		Set(g, "TopMoveTrans", top);
+		Set(g, "RightMoveTrans", Obj("Right", r).transform);
+		Set(g, "BottomMoveTrans", Obj("Bottom", r).transform);
+		foreach (string door in new string[] { "leftDoorTrans", "rightDoorTrans" })
+		{
+			Transform t = Obj(door == "leftDoorTrans" ? "LeftDoor" : "RightDoor", r).transform;
+			t.localPosition = new Vector3(0, 3, 0);
+			Set(g, door, t);
+		}
+
+		g.buyCarScroller = Add<EnhancedScroller>("BuyCarScroller", r);
+		g.CarControl = g.buyCarScroller.gameObject.AddComponent<BuyCarControl>();
+		g.CarControl.scroller = g.buyCarScroller;
+		GameObject carCell = new GameObject("CarCell");
+		g.CarControl.cellPrefab = carCell.AddComponent<EnhancedScrollerCellView>();
+		StandIn.AddResource("Prefabs/CarCell", carCell);
+		g.paintScroller = Add<EnhancedScroller>("PaintScroller", r);
+		g.paintItemControl = GarageItemControl<PaintItemControl>(g.paintScroller, CarItemsView.ItemType.paint);
+		g.wheelScroller = Add<EnhancedScroller>("WheelScroller", r);
+		g.wheelControl = GarageItemControl<WheelItemControl>(g.wheelScroller, CarItemsView.ItemType.wheel);
+
+		g.speedPropertyDisplayer = GarageBars("SpeedBar", r, 1);
+		g.handlerPropertyDisplayer = GarageBars("HandlerBar", r, 1);
+		g.upgradePropertyDisplayer = GarageBars("UpgradeBars", r, 5);
+		g.paintButton = GarageTab("PaintTab", r);
+		g.wheelButton = GarageTab("WheelTab", r);
+		g.upgredeButton = GarageTab("UpgradeTab", r);
+		g.buyCarButton = GarageTab("BuyCarTab", r);
+
+		g.carUnlockPanel = Add<UnlockTypePanel>("UnlockPanel", r);
+		foreach (string type in Enum.GetNames(typeof(GDEUnlockTypeDataKeys)))
+			Obj(type, g.carUnlockPanel.transform);
+		g.vehicleUnlockTip = g.carUnlockPanel.transform.Find("Tip").gameObject.AddComponent<Text>();
+		g.newStuntUnlockFlag = Obj("NewStuntFlag", r);
+		g.carCoinUpdatePrice = Add<Text>("UpgradePrice", r);
+
+		GarageButton("PlayButton", r, g.Play);
+		GarageButton("BuyCarButton", r, g.BuyCar);
+		GarageButton("UpgradeButton", r, g.OnClickUpdate);
+		GarageButton("RealMoneyBuyButton", r, g.OnRealMoneyBuy);
+
+		Transform tweens = Obj("Tweens", r).transform;
+		foreach (string name in new string[] { "CarLock", "UpgradeButton", "PaintBanner", "WheelBanner", "BuyCarBanner", "UpgardeBanner", "TipClaimNow" })
+		{
+			UITween tween = Add<UITween>(name, tweens);
+			tween.tweenName = name;
+			ToggleItem item = tween.gameObject.AddComponent<ToggleItem>();
+			item.tweenItemRoot = tween.transform;
+			item.itemType = ToggleItem.ItemType.LocalScale;
+			item.showValue = Vector3.one;
+			tween.items.Add(item);
+		}
+
+		Transform widgets = Add<milaTor.Widget.WidgetManager>("Widgets", r).transform;
+		Add<GarageStuntManager>("StuntPanel", widgets).widgetName = milaTor.Widget.WidgetName.StuntPanel;
+		Add<milaTor.Widget.Widget>("ShopPanle", widgets).widgetName = milaTor.Widget.WidgetName.ShopPanle;
+		for (int i = 0; i < widgets.childCount; i++)
+			widgets.GetChild(i).gameObject.SetActive(false);
+
+		TopBarW bar = Add<TopBarW>("TopBar", top);
+		bar.dailyWindow = Add<DailyBonusControl>("DailyWindow", bar.transform).gameObject;
+		bar.dailyWindow.SetActive(false);
+		bar.firstPurchaseWindow = Obj("FirstPurchaseWindow", bar.transform);
+		bar.firstPurchaseWindow.SetActive(false);
+		GarageButton("DailyButton", bar.transform, bar.OnDailyClick);
+		GarageButton("FirstPurchaseButton", bar.transform, bar.OnFirstPuechaseClick);
+		FirstPurchaseSingleton firstPurchase = Add<FirstPurchaseSingleton>("FirstPurchase", r);
+		GarageButton("Buy", bar.firstPurchaseWindow.transform, firstPurchase.Buy);
+
+		LevelAndScenePanelControl levelPanel = Add<LevelAndScenePanelControl>("LevelAndScenePanel", r);
+		levelPanel.panel = Obj("Panel", levelPanel.transform);
+		levelPanel.panel.SetActive(false);
+		LevelSelect levelSelect = Add<LevelSelect>("LevelSelect", levelPanel.panel.transform);
+		levelSelect.maker = levelSelect.gameObject.AddComponent<LevelListMaker>();
+		levelSelect.maker.parent = Obj("Grid", levelSelect.transform).transform;
+		levelSelect.maker.item = GarageLevelIcon();
+		GarageButton("Back", levelPanel.panel.transform, levelPanel.Hide);
+
+		root.SetActive(true);
+	}
+
+	static T GarageItemControl<T>(EnhancedScroller scroller, CarItemsView.ItemType type) where T : CarItemControl
+	{
+		T control = scroller.gameObject.AddComponent<T>();
+		control.scroller = scroller;
+		GameObject cell = new GameObject(type + "Cell");
+		control.cellPrefab = cell.AddComponent<CarItemsView>();
+		control.cellPrefab.type = type;
+		control.cellPrefab.button = cell.AddComponent<Image>();
+		control.cellPrefab.paintColor = Add<Image>("Color", cell.transform);
+		control.cellPrefab.carlock = Add<Image>("Lock", cell.transform);
+		control.cellPrefab.needmoney = Add<Text>("Price", control.cellPrefab.carlock.transform);
+		StandIn.AddResource("Prefabs/" + cell.name, cell);
+		return control;
+	}
+
+	static PropertyDisplayer[] GarageBars(string name, Transform parent, int count)
+	{
+		PropertyDisplayer[] bars = new PropertyDisplayer[count];
+		for (int i = 0; i < count; i++)
+		{
+			bars[i] = Add<PropertyDisplayer>(name + i, parent);
+			bars[i].bar = bars[i].gameObject.AddComponent<Image>();
+		}
+		return bars;
+	}
+
+	static ThreeStateButton GarageTab(string name, Transform parent)
+	{
+		ThreeStateButton tab = Add<ThreeStateButton>(name, parent);
+		tab._button = tab.gameObject.AddComponent<Button>();
+		tab.chosen = Obj("Chosen", tab.transform);
+		return tab;
+	}
+
+	static void GarageButton(string name, Transform parent, UnityAction action)
+	{
+		Add<Button>(name, parent).onClick.AddListener(action);
+	}
+
+	static GameObject GarageLevelIcon()
+	{
+		GameObject go = new GameObject("Level");
+		LevelIcon icon = go.AddComponent<LevelIcon>();
+		icon.intImage.placeImage = new Image[] { Add<Image>("Digit0", go.transform), Add<Image>("Digit1", go.transform) };
+		icon.intImage.nums = new Sprite[10];
+		for (int i = 0; i < 10; i++)
+			icon.intImage.nums[i] = Resources.Load<Sprite>("Num/" + i);
+		icon.levelText = Add<Text>("Text", go.transform);
+		icon.lockimage = Add<Image>("Lock", go.transform);
+		icon.star = Add<Image>("Star", go.transform);
+		icon.stars = new Image[3];
+		for (int i = 0; i < 3; i++)
+			icon.stars[i] = Add<Image>("Star" + i, icon.star.transform);
+		StandIn.AddResource("Prefabs/GarageLevelIcon", go);
+		return go;
+	}
+
+	static void Set(object target, string field, object value)
+	{
+		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+	}
+}

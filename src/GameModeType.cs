@@ -1,0 +1,7 @@
+public enum GameModeType
+{
+	AtvChallengeMode,
+	AtvMode,
+	Challenge,
+	Point
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class GarageStuntManager : milaTor.Widget.Widget {
+    public GameObject newStuntUnlock;
+}

@@ -7,11 +7,12 @@ public static partial class Scenes
 	static string current = "";
 	static List<GameObject> roots = new List<GameObject>();
 
-	// Loads a scene as the game does and builds its objects.
+	// Loads a scene as the game does, builds its objects and runs its first frame.
 	public static void Load(string scene)
 	{
 		global::Main.Sington();
 		Application.LoadLevel(scene);
+		current = null;
 		Settle();
 	}
 

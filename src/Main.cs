@@ -89,7 +89,9 @@ public class Main : SDKComponent
 		if (GDEDataExtensions.ExistKey (levelKey) && 
             (_nextLevel.IsNullOrEmpty()|| _nextLevel.Key != levelKey)) {
 			GDEDataExtensions.TryGetCustom (levelKey, out _nextLevel);
-		} 
+		} else if (!GDEDataExtensions.ExistKey (levelKey)) {
+			_nextLevel = new GDELevelDataData ();
+		}
 		return _nextLevel;
 	}
 

@@ -87,7 +87,7 @@ public class ToolTests {
         c.gameObject.AddComponent<SkinnedMeshRenderer>().sharedMesh = Tri(1);
         GameObject a = new GameObject(), b = new GameObject(); a.transform.SetParent(c.transform);
         b.transform.SetParent(a.transform); a.AddComponent<MeshFilter>().sharedMesh = Tri(3);
-        b.AddComponent<SkinnedMeshRenderer>().sharedMesh = Tri(4); b.SetActive(false); c.CountTriangle();
+        b.AddComponent<SkinnedMeshRenderer>().sharedMesh = b.AddComponent<MeshFilter>().sharedMesh = Tri(2); b.SetActive(false); c.CountTriangle();
         Assert.Equal("Car:3", c.name); c.includeChildrend = true; c.CountTriangle(); Assert.Equal("Car:6", c.name);
         c.includeInactive = true; c.CountTriangle(); Assert.Equal("Car:10", c.name);
     }
@@ -101,7 +101,7 @@ public class ToolTests {
         Assert.Equal(0.1f, h(110, 1, 0, M.TargetHeight), 4); Assert.Equal(0.6f, h(110, 5, 1, M.OnlyIncreaseHeight), 4);
         Assert.Equal(0f, h(110, 3.5f, 1, M.OnlyIncreaseHeight)); Assert.Equal(0f, h(110, 5, 0, M.OnlyDecreaseHeigh));
         Assert.Equal(0.1f, h(110, 1, 0, M.OnlyDecreaseHeigh), 4); Assert.Equal(0f, h(150, 1, 0, M.TargetHeight));
-        Assert.Equal(2f, s.CheckFacePoint(1, 2, F.UpFace)); Assert.Equal(1f, s.CheckFacePoint(1, 2, F.DownFace));
+        Assert.Equal(2f, s.CheckFacePoint(1, 2, F.UpFace)); Assert.Equal(1f, s.CheckFacePoint(2, 1, F.DownFace));
     }
     [Fact] public void LevelStart() {
         LevelCreator c = Add<LevelCreator>(); c.startpoint = new GameObject().transform; c.number = 2;

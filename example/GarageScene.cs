@@ -1,12 +1,10 @@
 // The Garage scene. Click: Garage/PlayButton, Garage/BuyCarButton, Garage/UpgradeButton, Garage/RealMoneyBuyButton,
 // Garage/PaintTab, Garage/WheelTab, Garage/UpgradeTab, Garage/BuyCarTab, Garage/Top/TopBar/DailyButton,
 // Garage/Top/TopBar/FirstPurchaseButton, Garage/Top/TopBar/FirstPurchaseWindow/Buy, Garage/LevelAndScenePanel/Panel/Back.
-// Drag: Garage/BuyCarScroller, Garage/PaintScroller, Garage/WheelScroller. Levels: send Garage/LevelAndScenePanel/Panel/LevelSelect/Grid/Level1 OnClick.
+// Drag: Garage/BuyCarScroller, Garage/PaintScroller, Garage/WheelScroller. Levels: Garage/LevelAndScenePanel/Panel/LevelSelect/Grid/Level1..
 // Windows made at run time: InfoWindow/Yes, InfoWindow/No, WatchAdToUnlockItem/Pay, WatchAdToUnlockItem/Watch, WatchAdToUnlockItem/Close.
 using System;
-using System.Reflection;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 using EnhancedUI.EnhancedScroller;
 using GameDataEditor;
@@ -35,14 +33,14 @@ public static partial class Scenes
 		g.busSpace = Obj("BusSpace", r).transform;
 		g.ccamera = Obj("Camera", r).transform;
 		Transform top = Obj("Top", r).transform;
-		Set(g, "TopMoveTrans", top);
-		Set(g, "RightMoveTrans", Obj("Right", r).transform);
-		Set(g, "BottomMoveTrans", Obj("Bottom", r).transform);
+		SetField(g, "TopMoveTrans", top);
+		SetField(g, "RightMoveTrans", Obj("Right", r).transform);
+		SetField(g, "BottomMoveTrans", Obj("Bottom", r).transform);
 		foreach (string door in new string[] { "leftDoorTrans", "rightDoorTrans" })
 		{
 			Transform t = Obj(door == "leftDoorTrans" ? "LeftDoor" : "RightDoor", r).transform;
 			t.localPosition = new Vector3(0, 3, 0);
-			Set(g, door, t);
+			SetField(g, door, t);
 		}
 
 		g.buyCarScroller = Add<EnhancedScroller>("BuyCarScroller", r);
@@ -71,10 +69,10 @@ public static partial class Scenes
 		g.newStuntUnlockFlag = Obj("NewStuntFlag", r);
 		g.carCoinUpdatePrice = Add<Text>("UpgradePrice", r);
 
-		GarageButton("PlayButton", r, g.Play);
-		GarageButton("BuyCarButton", r, g.BuyCar);
-		GarageButton("UpgradeButton", r, g.OnClickUpdate);
-		GarageButton("RealMoneyBuyButton", r, g.OnRealMoneyBuy);
+		Btn("PlayButton", r, g.Play);
+		Btn("BuyCarButton", r, g.BuyCar);
+		Btn("UpgradeButton", r, g.OnClickUpdate);
+		Btn("RealMoneyBuyButton", r, g.OnRealMoneyBuy);
 
 		Transform tweens = Obj("Tweens", r).transform;
 		foreach (string name in new string[] { "CarLock", "UpgradeButton", "PaintBanner", "WheelBanner", "BuyCarBanner", "UpgardeBanner", "TipClaimNow" })
@@ -99,10 +97,10 @@ public static partial class Scenes
 		bar.dailyWindow.SetActive(false);
 		bar.firstPurchaseWindow = Obj("FirstPurchaseWindow", bar.transform);
 		bar.firstPurchaseWindow.SetActive(false);
-		GarageButton("DailyButton", bar.transform, bar.OnDailyClick);
-		GarageButton("FirstPurchaseButton", bar.transform, bar.OnFirstPuechaseClick);
+		Btn("DailyButton", bar.transform, bar.OnDailyClick);
+		Btn("FirstPurchaseButton", bar.transform, bar.OnFirstPuechaseClick);
 		FirstPurchaseSingleton firstPurchase = Add<FirstPurchaseSingleton>("FirstPurchase", r);
-		GarageButton("Buy", bar.firstPurchaseWindow.transform, firstPurchase.Buy);
+		Btn("Buy", bar.firstPurchaseWindow.transform, firstPurchase.Buy);
 
 		LevelAndScenePanelControl levelPanel = Add<LevelAndScenePanelControl>("LevelAndScenePanel", r);
 		levelPanel.panel = Obj("Panel", levelPanel.transform);
@@ -110,8 +108,8 @@ public static partial class Scenes
 		LevelSelect levelSelect = Add<LevelSelect>("LevelSelect", levelPanel.panel.transform);
 		levelSelect.maker = levelSelect.gameObject.AddComponent<LevelListMaker>();
 		levelSelect.maker.parent = Obj("Grid", levelSelect.transform).transform;
-		levelSelect.maker.item = GarageLevelIcon();
-		GarageButton("Back", levelPanel.panel.transform, levelPanel.Hide);
+		levelSelect.maker.item = LevelIconItem(levelSelect.transform);
+		Btn("Back", levelPanel.panel.transform, levelPanel.Hide);
 
 		root.SetActive(true);
 	}
@@ -148,33 +146,5 @@ public static partial class Scenes
 		tab._button = tab.gameObject.AddComponent<Button>();
 		tab.chosen = Obj("Chosen", tab.transform);
 		return tab;
-	}
-
-	static void GarageButton(string name, Transform parent, UnityAction action)
-	{
-		Add<Button>(name, parent).onClick.AddListener(action);
-	}
-
-	static GameObject GarageLevelIcon()
-	{
-		GameObject go = new GameObject("Level");
-		LevelIcon icon = go.AddComponent<LevelIcon>();
-		icon.intImage.placeImage = new Image[] { Add<Image>("Digit0", go.transform), Add<Image>("Digit1", go.transform) };
-		icon.intImage.nums = new Sprite[10];
-		for (int i = 0; i < 10; i++)
-			icon.intImage.nums[i] = Resources.Load<Sprite>("Num/" + i);
-		icon.levelText = Add<Text>("Text", go.transform);
-		icon.lockimage = Add<Image>("Lock", go.transform);
-		icon.star = Add<Image>("Star", go.transform);
-		icon.stars = new Image[3];
-		for (int i = 0; i < 3; i++)
-			icon.stars[i] = Add<Image>("Star" + i, icon.star.transform);
-		StandIn.AddResource("Prefabs/GarageLevelIcon", go);
-		return go;
-	}
-
-	static void Set(object target, string field, object value)
-	{
-		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
 	}
 }

@@ -90,18 +90,13 @@ public static partial class Scenes
 		root.SetActive(true);
 	}
 
-	public static void BuildSceneSelect()
+	// The level list's item: an inactive LevelIcon with its lock, text, stars and digits; a click calls its OnClick.
+	static GameObject LevelIconItem(Transform parent)
 	{
-		GameObject root = Obj("Levels");
-		root.SetActive(false);
-		LevelSelect select = root.AddComponent<LevelSelect>();
-		select.maker = root.AddComponent<LevelListMaker>();
-		select.maker.parent = Obj("List", root.transform).transform;
-		LevelIcon icon = Add<LevelIcon>("Level", root.transform);
+		LevelIcon icon = Add<LevelIcon>("Level", parent);
 		Transform t = icon.transform;
 		icon.gameObject.SetActive(false);
 		icon.gameObject.AddComponent<Button>().onClick.AddListener(icon.OnClick);
-		select.maker.item = icon.gameObject;
 		icon.lockimage = Add<Image>("Lock", t);
 		icon.levelText = Txt(t);
 		icon.star = Add<Image>("Star", t);
@@ -112,6 +107,17 @@ public static partial class Scenes
 		icon.intImage.nums = new Sprite[10];
 		for (int i = 0; i < 10; i++)
 			icon.intImage.nums[i] = Resources.Load<Sprite>("Num/" + i);
+		return icon.gameObject;
+	}
+
+	public static void BuildSceneSelect()
+	{
+		GameObject root = Obj("Levels");
+		root.SetActive(false);
+		LevelSelect select = root.AddComponent<LevelSelect>();
+		select.maker = root.AddComponent<LevelListMaker>();
+		select.maker.parent = Obj("List", root.transform).transform;
+		select.maker.item = LevelIconItem(root.transform);
 		Btn("Back", root.transform, select.Back);
 		root.SetActive(true);
 	}

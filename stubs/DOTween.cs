@@ -14,7 +14,7 @@ namespace DG.Tweening {
         internal LoopType loopType;
         internal Ease ease = Ease.OutQuad;
         internal UnityEngine.Object target;
-        public TweenCallback onComplete;
+        internal TweenCallback onComplete;
 
         internal virtual void Apply(float t) { }
 

@@ -76,7 +76,7 @@ namespace UnityEngine {
         }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-        public Component AddComponent(Type type) {
+        internal Component AddComponent(Type type) {
             Component c = (Component)Activator.CreateInstance(type, true);
             c.gameObject = this;
             components.Add(c);
@@ -261,7 +261,6 @@ namespace UnityEngine {
         public static void SetInt(string key, int value) { prefs[key] = value; }
         public static string GetString(string key, string defaultValue = "") { return prefs.ContainsKey(key) && prefs[key] is string ? (string)prefs[key] : defaultValue; }
         public static void SetString(string key, string value) { prefs[key] = value; }
-        public static bool HasKey(string key) { return prefs.ContainsKey(key); }
     }
 
     public static class Resources {

@@ -95,8 +95,6 @@ namespace UnityEngine {
     public class Texture : Object { }
 
     public class Texture2D : Texture {
-        internal Texture2D() { }
-        public Texture2D(int width, int height) { }
     }
 
     public class Sprite : Object { }
@@ -184,7 +182,6 @@ namespace UnityEngine.Events {
     public class UnityEvent {
         internal List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) { listeners.Add(call); }
-        public void RemoveAllListeners() { listeners.Clear(); }
         public void Invoke() {
             foreach (UnityAction call in listeners.ToArray()) {
                 call();

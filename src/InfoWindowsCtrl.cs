@@ -6,7 +6,6 @@ public class InfoWindowsCtrl : MonoBehaviour {
     public GameObject target;
     public string yesMethod;
     public string noMethod;
-    public bool onlyYes;
 
     public static void AddInfo(GameObject target, string text, string yesMethod, bool onlyYes = false, string noMethod = null) {
         GameObject window = new GameObject("InfoWindow");
@@ -15,7 +14,6 @@ public class InfoWindowsCtrl : MonoBehaviour {
         ctrl.target = target;
         ctrl.yesMethod = yesMethod;
         ctrl.noMethod = noMethod;
-        ctrl.onlyYes = onlyYes;
         AddButton(window, "Yes", ctrl.Yes);
         if (!onlyYes) {
             AddButton(window, "No", ctrl.No);

@@ -21,8 +21,6 @@ namespace EnhancedUI.EnhancedScroller {
         public List<EnhancedScrollerCellView> activeCellViews = new List<EnhancedScrollerCellView>();
         public event Action<int> DragEndEvent;
         int current;
-        int buildData;
-        int buildCell;
 
         public void ReloadData() {
             JumpToDataIndex(current);
@@ -43,11 +41,10 @@ namespace EnhancedUI.EnhancedScroller {
             if (count <= 0) return;
             current = (dataIndex % count + count) % count;
             for (int i = 0; i < 6; i++) {
-                buildData = ((current + i - 3) % count + count) % count;
-                buildCell = i;
-                EnhancedScrollerCellView cell = Delegate.GetCellView(this, buildData, i);
+                int data = ((current + i - 3) % count + count) % count;
+                EnhancedScrollerCellView cell = Delegate.GetCellView(this, data, i);
                 if (cell == null) continue;
-                cell.dataIndex = buildData;
+                cell.dataIndex = data;
                 cell.cellIndex = i;
                 activeCellViews.Add(cell);
             }
@@ -61,8 +58,6 @@ namespace EnhancedUI.EnhancedScroller {
         public EnhancedScrollerCellView GetCellView(EnhancedScrollerCellView cellPrefab) {
             EnhancedScrollerCellView cell = Instantiate(cellPrefab);
             cell.transform.SetParent(transform, false);
-            cell.dataIndex = buildData;
-            cell.cellIndex = buildCell;
             cell.gameObject.SetActive(true);
             return cell;
         }

@@ -28,7 +28,7 @@ public class TerrainPlaneSetter : MonoBehaviour {
     public float[,] CheckTerrainHeightValue(float[,] heights, ref Vector3 worldPosition, float applyHighOffset, TerrainSetterMode mode = TerrainSetterMode.TargetHeight) {
         var position = WorldToTerrainPostion(worldPosition);
 
-        if (IsAvailableIndex(position.x, targetTerrain.terrainData.heightmapResolution) && IsAvailableIndex(position.z, targetTerrain.terrainData.heightmapResolution) && IsAvailableHeight(position - Vector3.up * WorldHeightToTerrainHeight(applyHighOffset), mode)) {
+        if (IsAvailableIndex(position.x, targetTerrain.terrainData.heightmapResolution) && IsAvailableIndex(position.z, targetTerrain.terrainData.heightmapResolution) && IsAvailableHeight(position + Vector3.up * WorldHeightToTerrainHeight(applyHighOffset), mode)) {
             heights[(int) position.z, (int) position.x] = position.y + WorldHeightToTerrainHeight(applyHighOffset);
         }
         return heights;
@@ -111,6 +111,28 @@ public class TerrainPlaneSetter : MonoBehaviour {
             Debug.LogError("Error terrain is null");
             return;
         }
+        var terrainData = targetTerrain.terrainData;
+        var resolution = terrainData.heightmapResolution;
+        var heights = terrainData.GetHeights(0, 0, resolution, resolution);
+        var direction = detectFace == TerrainColliderDetectFace.UpFace ? -Vector3.up : Vector3.up;
+        for (int y = 0; y < resolution; y++) {
+            for (int x = 0; x < resolution; x++) {
+                var worldPosition = TerrainToWorldPosition(x, y);
+                var found = false;
+                var heightValue = 0f;
+                foreach (var hit in Physics.RaycastAll(worldPosition - direction * detectHighOffset, direction, detectHighOffset * 2)) {
+                    if (IsAvailableCollider(hit)) {
+                        heightValue = found ? CheckFacePoint(heightValue, hit.point.y, detectFace) : hit.point.y;
+                        found = true;
+                    }
+                }
+                if (found) {
+                    worldPosition.y = heightValue;
+                    CheckTerrainHeightValue(heights, ref worldPosition, availablePointHighAdjustOffset, setterMode);
+                }
+            }
+        }
+        terrainData.SetHeights(0, 0, heights);
     }
 
     public float CheckFacePoint(float heightValue, float tempValue, TerrainColliderDetectFace faceValue) {

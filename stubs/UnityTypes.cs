@@ -1,5 +1,5 @@
 // Stand-in for Unity's transforms, components, assets and UI (UnityEngine, UnityEngine.UI, UnityEngine.Events): real
-// parent/child TRS math and plain data holders; there is no renderer, physics or audio behind them.
+// parent/child TRS math and plain data holders; no renderer, audio or physics engine (RaycastAll hits Colliders as unit cubes).
 using System.Collections.Generic;
 
 namespace UnityEngine {
@@ -156,6 +156,33 @@ namespace UnityEngine {
 
     public struct RaycastHit {
         public Collider collider;
+        public Vector3 point;
+    }
+
+    public static class Physics {
+        public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance) {
+            List<RaycastHit> hits = new List<RaycastHit>();
+            direction = direction / direction.magnitude;
+            foreach (GameObject go in StandIn.all) {
+                foreach (Component c in go.components) {
+                    if (!(c is Collider) || c.IsDead || !go.activeInHierarchy) {
+                        continue;
+                    }
+                    Vector3 o = c.transform.InverseTransformPoint(origin), d = c.transform.InverseTransformPoint(origin + direction) - o;
+                    float[] os = { o.x, o.y, o.z }, ds = { d.x, d.y, d.z };
+                    float near = float.NegativeInfinity, far = float.PositiveInfinity;
+                    for (int i = 0; i < 3; i++) {
+                        float a = (-0.5f - os[i]) / ds[i], b = (0.5f - os[i]) / ds[i];
+                        near = Mathf.Max(near, ds[i] != 0 ? Mathf.Min(a, b) : Mathf.Abs(os[i]) <= 0.5f ? near : float.PositiveInfinity);
+                        far = Mathf.Min(far, ds[i] != 0 ? Mathf.Max(a, b) : far);
+                    }
+                    if (near >= 0 && near <= far && near <= maxDistance) {
+                        hits.Add(new RaycastHit { collider = (Collider)c, point = origin + direction * near });
+                    }
+                }
+            }
+            return hits.ToArray();
+        }
     }
 
     public class Mesh : Object {

@@ -99,9 +99,18 @@ public class ToolTests {
         Eq(V(120, 5, 260), s.TerrainToWorldPosition(V(2, 0.5f, 3))); Eq(V(110, 3, 240), s.TerrainToWorldPosition(1, 2));
         float h(float x, float y, float o, M m) { Vector3 w = V(x, y, 240); return s.CheckTerrainHeightValue(new float[5, 5], ref w, o, m)[2, 1]; }
         Assert.Equal(0.1f, h(110, 1, 0, M.TargetHeight), 4); Assert.Equal(0.6f, h(110, 5, 1, M.OnlyIncreaseHeight), 4);
-        Assert.Equal(0f, h(110, 3.5f, 1, M.OnlyIncreaseHeight)); Assert.Equal(0f, h(110, 5, 0, M.OnlyDecreaseHeigh));
+        Assert.Equal(0.45f, h(110, 3.5f, 1, M.OnlyIncreaseHeight), 4); Assert.Equal(0f, h(110, 5, 0, M.OnlyDecreaseHeigh));
+        Assert.Equal(0f, h(110, 4, -2, M.OnlyIncreaseHeight)); Assert.Equal(0f, h(110, 2, 2, M.OnlyDecreaseHeigh));
         Assert.Equal(0.1f, h(110, 1, 0, M.OnlyDecreaseHeigh), 4); Assert.Equal(0f, h(150, 1, 0, M.TargetHeight));
         Assert.Equal(2f, s.CheckFacePoint(1, 2, F.UpFace)); Assert.Equal(1f, s.CheckFacePoint(2, 1, F.DownFace));
+    }
+    [Fact] public void TerrainPlane() {
+        TerrainPlaneSetter s = Add<TerrainPlaneSetter>(); s.gameObject.AddComponent<Collider>(); Transform b = s.transform;
+        TerrainData d = (s.targetTerrain = Add<Terrain>()).terrainData = new TerrainData(); s.targetTerrain.transform.position = V(10, 0, 20);
+        b.position = V(10, 300, 20); b.rotation = Quaternion.Euler(0, 45, 0); b.localScale = V(200, 60, 200);
+        Add<Collider>().transform.position = V(10, 500, 145); float g(int x, int y) { return TerrainPlaneSetter.GetTerrainHeight(d, x, y); }
+        s.SetTerrainPlane(); Assert.Equal(0.55f, g(0, 4), 4); Assert.Equal(0f, g(3, 3));
+        s.detectFace = F.DownFace; s.SetTerrainPlane(); Assert.Equal(0.45f, g(0, 4), 4); Assert.Equal(0f, g(3, 3));
     }
     [Fact] public void LevelStart() {
         LevelCreator c = Add<LevelCreator>(); c.startpoint = new GameObject().transform; c.number = 2;

@@ -1,5 +1,5 @@
-// The Garage scene. Click: Garage/PlayButton, Garage/BuyCarButton, Garage/UpgradeButton, Garage/RealMoneyBuyButton,
-// Garage/PaintTab, Garage/WheelTab, Garage/UpgradeTab, Garage/BuyCarTab, Garage/Top/TopBar/DailyButton,
+// The Garage scene. Click: Garage/PlayButton, Garage/UnlockPanel/Coin/BuyCarButton, Garage/UnlockPanel/WatchAd/Watch,
+// Garage/UpgradeButton, Garage/RealMoneyBuyButton, Garage/PaintTab, Garage/WheelTab, Garage/UpgradeTab, Garage/BuyCarTab, Garage/Top/TopBar/DailyButton,
 // Garage/Top/TopBar/FirstPurchaseButton, Garage/Top/TopBar/FirstPurchaseWindow/Buy, Garage/LevelAndScenePanel/Panel/Back.
 // Drag: Garage/BuyCarScroller, Garage/PaintScroller, Garage/WheelScroller. Levels: Garage/LevelAndScenePanel/Panel/LevelSelect/Grid/Level1..
 // Windows made at run time: InfoWindow/Yes, InfoWindow/No, WatchAdToUnlockItem/Pay, WatchAdToUnlockItem/Watch, WatchAdToUnlockItem/Close.
@@ -70,7 +70,8 @@ public static partial class Scenes
 		g.carCoinUpdatePrice = Add<Text>("UpgradePrice", r);
 
 		Btn("PlayButton", r, g.Play);
-		Btn("BuyCarButton", r, g.BuyCar);
+		Btn("BuyCarButton", g.carUnlockPanel.transform.Find("Coin"), g.BuyCar);
+		Btn("Watch", g.carUnlockPanel.transform.Find("WatchAd"), g.carUnlockPanel.WatchAd);
 		Btn("UpgradeButton", r, g.OnClickUpdate);
 		Btn("RealMoneyBuyButton", r, g.OnRealMoneyBuy);
 
@@ -79,12 +80,9 @@ public static partial class Scenes
 		{
 			UITween tween = Add<UITween>(name, tweens);
 			tween.tweenName = name;
-			ToggleItem item = tween.gameObject.AddComponent<ToggleItem>();
-			item.tweenItemRoot = tween.transform;
-			item.itemType = ToggleItem.ItemType.LocalScale;
-			item.showValue = Vector3.one;
-			tween.items.Add(item);
+			ScaleItem(tween, name == "CarLock" ? g.carUnlockPanel.transform : name == "UpgradeButton" ? r.Find(name) : tween.transform, Vector3.one, Vector3.zero);
 		}
+		ScaleItem(tweens.Find("CarLock").GetComponent<UITween>(), r.Find("PlayButton"), Vector3.zero, Vector3.one);
 
 		Transform widgets = Add<milaTor.Widget.WidgetManager>("Widgets", r).transform;
 		Add<GarageStuntManager>("StuntPanel", widgets).widgetName = milaTor.Widget.WidgetName.StuntPanel;
@@ -127,6 +125,17 @@ public static partial class Scenes
 		control.cellPrefab.needmoney = Add<Text>("Price", control.cellPrefab.carlock.transform);
 		StandIn.AddResource("Prefabs/" + cell.name, cell);
 		return control;
+	}
+
+	// A tween's item that shows and hides its target by scale.
+	static void ScaleItem(UITween tween, Transform target, Vector3 show, Vector3 hide)
+	{
+		ToggleItem item = tween.gameObject.AddComponent<ToggleItem>();
+		item.tweenItemRoot = target;
+		item.itemType = ToggleItem.ItemType.LocalScale;
+		item.showValue = show;
+		item.hideValue = hide;
+		tween.items.Add(item);
 	}
 
 	static PropertyDisplayer[] GarageBars(string name, Transform parent, int count)

@@ -25,7 +25,7 @@ public static class Program
 		}
 	}
 
-	static void Run(string[] cmd)
+	public static void Run(string[] cmd)
 	{
 		int frames = 1;
 		GameObject go = cmd.Length > 1 ? Scenes.Find(cmd[1]) : null;
@@ -36,6 +36,16 @@ public static class Program
 		else if (go == null && cmd[0] != "")
 		{
 			Console.WriteLine("unknown command or path: " + string.Join(" ", cmd));
+			return;
+		}
+		else if ((cmd[0] == "click" || cmd[0] == "drag") && !Shown(go))
+		{
+			Console.WriteLine("hidden: " + cmd[1]);
+			return;
+		}
+		else if (cmd[0] == "send" && cmd.Length > 2 && !Sendable(go, cmd[2]))
+		{
+			Console.WriteLine("not a physics message or a [ContextMenu] method: " + cmd[2]);
 			return;
 		}
 		else if (cmd[0] == "click" && go.GetComponent<Button>() != null)
@@ -59,6 +69,38 @@ public static class Program
 		}
 	}
 
+	// What a player can see: active in the hierarchy, and neither it nor a parent scaled to zero (a ToggleItem hides so).
+	static bool Shown(GameObject go)
+	{
+		if (!go.activeInHierarchy)
+			return false;
+		for (Transform t = go.transform; t != null; t = t.parent)
+		{
+			if (t.localScale == Vector3.zero)
+				return false;
+		}
+		return true;
+	}
+
+	// What Unity's physics engine and editor send: OnTrigger*/OnCollision* messages and [ContextMenu] methods.
+	static bool Sendable(GameObject go, string method)
+	{
+		if (method.StartsWith("OnTrigger") || method.StartsWith("OnCollision"))
+			return true;
+		foreach (MonoBehaviour c in go.GetComponentsInChildren<MonoBehaviour>(true))
+		{
+			for (Type t = c.GetType(); c.gameObject == go && t != null; t = t.BaseType)
+			{
+				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (m.Name == method && m.IsDefined(typeof(ContextMenu), false))
+						return true;
+				}
+			}
+		}
+		return false;
+	}
+
 	static object Arg(string s)
 	{
 		int i;
@@ -75,6 +117,8 @@ public static class Program
 	static void Print(GameObject go)
 	{
 		Console.WriteLine(go.name + " active: " + go.activeSelf);
+		Console.WriteLine("  Transform.localPosition = " + go.transform.localPosition);
+		Console.WriteLine("  Transform.localScale = " + go.transform.localScale);
 		foreach (Component c in go.GetComponentsInChildren<Component>(true))
 		{
 			if (c.gameObject == go && !(c is Transform))

@@ -16,10 +16,10 @@ public static partial class Scenes
 		Settle();
 	}
 
-	// Builds the objects of the loaded scene once its name changes, and runs its first frame; true when it did.
+	// Builds the objects of the loaded scene once it was loaded (its name changed, or its objects went as a load destroys them), and runs its first frame; true when it did.
 	public static bool Settle()
 	{
-		if (Application.loadedLevelName == current)
+		if (Application.loadedLevelName == current && (roots.Count == 0 || roots[0] != null))
 			return false;
 		current = Application.loadedLevelName;
 		roots.Clear();

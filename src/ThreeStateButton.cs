@@ -5,10 +5,8 @@ using UnityEngine.UI;
 public class ThreeStateButton : MonoBehaviour {
     public Button _button;
     public GameObject chosen;
-    public bool isChoosed;
 
     public void SetChoosed(bool flag) {
-        isChoosed = flag;
         if (chosen != null) {
             chosen.SetActive(flag);
         }

@@ -10,9 +10,6 @@ namespace EnhancedUI.EnhancedScroller {
     }
 
     public class EnhancedScrollerCellView : MonoBehaviour {
-        public int dataIndex;
-        public int cellIndex;
-
         public virtual void RefreshCellView() { }
     }
 
@@ -44,8 +41,6 @@ namespace EnhancedUI.EnhancedScroller {
                 int data = ((current + i - 3) % count + count) % count;
                 EnhancedScrollerCellView cell = Delegate.GetCellView(this, data, i);
                 if (cell == null) continue;
-                cell.dataIndex = data;
-                cell.cellIndex = i;
                 activeCellViews.Add(cell);
             }
         }

@@ -6,7 +6,6 @@ using UnityEngine;
 public class NotificationCenter {
     public class Notification {
         public Component sender;
-        public string name;
         public Hashtable data;
     }
 
@@ -32,7 +31,6 @@ public class NotificationCenter {
         list.RemoveAll(c => c == null);
         Notification note = new Notification();
         note.sender = sender;
-        note.name = name;
         note.data = data;
         foreach (Component c in list.ToArray()) {
             if (c != null && !c.gameObject.isAsset) c.SendMessage(name, note, SendMessageOptions.DontRequireReceiver);

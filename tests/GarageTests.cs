@@ -100,20 +100,33 @@ public class GarageTests
     }
 
     [Fact]
-    public void BuyCarWithCoinsButRealMoneyUnpaidLeavesItLocked()
+    public void BuyCarWithCoinsOrAdButRealMoneyUnpaidLeavesItLocked()
     {
+        Main.Sington();
+        User.isAtvMode = true;
+        Scenes.Load("Garage");
+        Drag("BuyCarScroller", 1);
+        Assert.True(F("Garage/UnlockPanel/WatchAd").activeSelf);
+        Click("Garage/UnlockPanel/WatchAd/Watch");
+        Assert.False(G.cars[1].isunlock);
+        SDKManager.succeed = true;
+        Click("Garage/UnlockPanel/WatchAd/Watch");
+        Assert.True(G.cars[1].isunlock);
+        Assert.False(Shown("CarLock"));
+        SDKManager.succeed = false;
+        User.isAtvMode = false;
         Scenes.Load("Garage");
         Drag("BuyCarScroller", 1);
         Click("Garage/RealMoneyBuyButton");
         Assert.False(G.cars[1].isunlock);
         Assert.Equal(2000, User.money);
-        Click("Garage/BuyCarButton");
+        Click("Garage/UnlockPanel/Coin/BuyCarButton");
         Assert.True(G.cars[1].isunlock);
         Assert.Equal(500, User.money);
         Assert.Equal(0, G.cars[1].unLockItem.goodCount);
         Assert.False(Shown("CarLock"));
         Drag("BuyCarScroller", 2);
-        Click("Garage/BuyCarButton");
+        Click("Garage/UnlockPanel/Coin/BuyCarButton");
         Assert.False(G.cars[2].isunlock);
         Assert.Equal(500, User.money);
         Assert.NotNull(F("InfoWindow"));
@@ -128,7 +141,7 @@ public class GarageTests
     {
         Scenes.Load("Garage");
         Drag("BuyCarScroller", 1);
-        Click("Garage/BuyCarButton");
+        Click("Garage/UnlockPanel/Coin/BuyCarButton");
         Click("Garage/PlayButton");
         Assert.Equal("car2", User.nowcar);
         Frames(20);

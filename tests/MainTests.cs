@@ -10,6 +10,7 @@ public class MainTests
 
     static GDEUserDataData U { get { return Main.Sington().GetUserData(); } }
     static void Click(string p) { Scenes.Find(p).GetComponent<Button>().onClick.Invoke(); }
+    static void Run(string line) { Program.Run(line.Split(' ')); }
     static bool On(string p) { return Scenes.Find(p).activeSelf; }
     static GDEUnLockItemData Item(string k) { return GDEDataExtensions.TryGetCustom<GDEUnLockItemData>(k); }
     const string M = "Cover/GameMode/", C = M + "Content/";
@@ -146,6 +147,30 @@ public class MainTests
         Click(C + "Lock/WatchAd");
         Assert.True(U.isAtvModeUnlock);
         Assert.True(On(C + "UnLocked"));
+    }
+
+    [Fact]
+    public void PlayerActsOnlyOnWhatIsShownAndSendsOnlyPhysicsAndMenus()
+    {
+        Scenes.Load("Cover");
+        Run("send Cover BuySucceeded");
+        Assert.False(U.isAtvChallengeModeUnlock);
+        Run("click " + M + "Toggles/MotorChallenge");
+        Run("click " + C + "UnLocked/Play");
+        Assert.Equal("Cover", Application.loadedLevelName);
+        Run("click Help/Window/Back");
+        Run("click " + M + "Toggles/MotorCareer");
+        Run("click " + C + "UnLocked/Play");
+        Assert.Equal("Loading", Application.loadedLevelName);
+        Scenes.Load("Garage");
+        SDKManager.succeed = true;
+        Run("drag Garage/BuyCarScroller 2");
+        Run("click Garage/PlayButton");
+        Run("click Garage/Top/TopBar/FirstPurchaseWindow/Buy");
+        Assert.Equal("car1", Main.Sington().nowcar);
+        Assert.True(FirstPurchaseSingleton.instance.CheckButtonState());
+        Run("send Garage ShowGarageTip1");
+        Assert.Equal(1, PlayerPrefs.GetInt("ShowGarageTip1"));
     }
 
     [Fact]

@@ -87,7 +87,7 @@ public class RideTests
         ParkArea park = F("ParkArea").GetComponent<ParkArea>();
         Rigidbody rb = F("Vehicle").GetComponent<Rigidbody>();
         Collider cube = F("Vehicle/ParkCube").GetComponent<Collider>();
-        F("ParkArea/Center").SendMessage("OnTriggerEnter", cube);
+        Program.Run("send ParkArea/Center OnTriggerEnter Vehicle/ParkCube".Split(' '));
         rb.velocity = new Vector3(0, 3, 0);
         Run(20);
         Assert.True(park.time > 0.3f);

@@ -17,7 +17,8 @@ namespace GameDataEditor
 	{
 		Coin,
 		Purchase,
-		Tip
+		Tip,
+		WatchAd
 	}
 
 	[Serializable]

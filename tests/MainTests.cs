@@ -152,6 +152,7 @@ public class MainTests
     [Fact]
     public void PlayerActsOnlyOnWhatIsShownAndSendsOnlyPhysicsAndMenus()
     {
+        PlayerPrefs.SetInt("FristTime", 1);
         Scenes.Load("Cover");
         Run("send Cover BuySucceeded");
         Assert.False(U.isAtvChallengeModeUnlock);
@@ -161,8 +162,8 @@ public class MainTests
         Run("click Help/Window/Back");
         Run("click " + M + "Toggles/MotorCareer");
         Run("click " + C + "UnLocked/Play");
-        Assert.Equal("Loading", Application.loadedLevelName);
-        Scenes.Load("Garage");
+        Run("frames 2");
+        Assert.Equal("Garage", Application.loadedLevelName);
         SDKManager.succeed = true;
         Run("drag Garage/BuyCarScroller 2");
         Run("click Garage/PlayButton");

@@ -89,7 +89,9 @@ public static class Program
 			return true;
 		foreach (MonoBehaviour c in go.GetComponentsInChildren<MonoBehaviour>(true))
 		{
-			for (Type t = c.GetType(); c.gameObject == go && t != null; t = t.BaseType)
+			if (c.gameObject != go)
+				continue;
+			for (Type t = c.GetType(); t != null; t = t.BaseType)
 			{
 				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{

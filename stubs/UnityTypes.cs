@@ -164,8 +164,11 @@ namespace UnityEngine {
             List<RaycastHit> hits = new List<RaycastHit>();
             direction = direction / direction.magnitude;
             foreach (GameObject go in StandIn.all) {
+                if (!go.activeInHierarchy) {
+                    continue;
+                }
                 foreach (Component c in go.components) {
-                    if (!(c is Collider) || c.IsDead || !go.activeInHierarchy) {
+                    if (!(c is Collider) || c.IsDead) {
                         continue;
                     }
                     Vector3 o = c.transform.InverseTransformPoint(origin), d = c.transform.InverseTransformPoint(origin + direction) - o;

@@ -1,7 +1,7 @@
 // Cover, Loading, SceneSelect and ingame as their scenes hold them. Player paths:
 // Cover: Cover/SelectMode, Cover/GameMode/Close, Cover/GameMode/Toggles/{AtvChallenge,AtvCareer,MotorChallenge,MotorCareer},
 //   Cover/GameMode/Content/UnLocked/Play, Cover/GameMode/Content/Lock/{WatchAd,Purchase}, Help/Window/{Play,Back}
-// SceneSelect: Levels/List/Level1.. (click), Levels/Back. ingame: key V / key C, Vehicle, Vehicle/GoUp, Vehicle/ParkCube,
+// SceneSelect: Levels/List/Level1.. (click), Levels/Back. ingame: Player, key V (send Vehicle/GoUp OnTriggerEnter Player) / key C, Vehicle, Vehicle/GoUp, Vehicle/ParkCube,
 //   ParkArea/{Center,Front,Back,Left,Right} (send ParkArea/Center OnTriggerEnter Vehicle/ParkCube), print ParkArea
 using System.Reflection;
 using UnityEngine;
@@ -147,6 +147,7 @@ public static partial class Scenes
 		GoUpTriger goUp = Add<GoUpTriger>("GoUp", v);
 		goUp.gameObject.AddComponent<Collider>();
 		goUp.car = r[0];
+		Obj("Player").AddComponent<Collider>();
 
 		ParkArea park = r[1].AddComponent<ParkArea>();
 		park.center = Add<ParkTriger>("Center", r[1].transform);

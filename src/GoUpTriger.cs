@@ -10,7 +10,7 @@ public class GoUpTriger : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if (Input.GetKeyDown(KeyCode.V)) {
+		if (havePeople && Input.GetKeyDown(KeyCode.V)) {
 			FadeEffect.DoFade(1,gameObject,"DoRide",0);
 			DarkTonic.MasterAudio.MasterAudio.PlaySound("Ride");
 		}

@@ -93,6 +93,8 @@ public class PartyBus : MonoBehaviour {
 	#region msg
 	public void FreashPartyBusSurface()
 	{
+		if (carData == null)
+			return;
 		FreshPaint (carData.nowpaint);
 		FreshWheel (carData.nowwheel);
 	}

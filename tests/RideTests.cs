@@ -68,6 +68,10 @@ public class RideTests
         Obs o = Watch("RideCar", "UnRideCar");
         VehicleController vc = F("Vehicle").GetComponent<VehicleController>();
         StandIn.PressKey(KeyCode.V);
+        Run(40);
+        Assert.Equal("", o.got);
+        Program.Run("send Vehicle/GoUp OnTriggerEnter Player".Split(' '));
+        StandIn.PressKey(KeyCode.V);
         Run(5);
         Assert.False(vc.isCanUse);
         Run(30);
@@ -110,6 +114,10 @@ public class RideTests
     [Fact]
     public void PartyBusSkinAndWheelChangers()
     {
+        PartyBus none = Scenes.Obj("NoCar").AddComponent<PartyBus>();
+        none.CarName = "car9";
+        none.body = new Material();
+        none.FreashPartyBusSurface();
         Main.Sington().nowcar = "car2";
         GDECarData c = GDEDataExtensions.TryGetCustom<GDECarData>("car2");
         c.nowpaint = c.paint_list[1];

@@ -1,8 +1,9 @@
 // Cover, Loading, SceneSelect and ingame as their scenes hold them. Player paths:
 // Cover: Cover/SelectMode, Cover/GameMode/Close, Cover/GameMode/Toggles/{AtvChallenge,AtvCareer,MotorChallenge,MotorCareer},
 //   Cover/GameMode/Content/UnLocked/Play, Cover/GameMode/Content/Lock/{WatchAd,Purchase}, Help/Window/{Play,Back}
-// SceneSelect: Levels/List/Level1.. (click), Levels/Back. ingame: Player, key V (send Vehicle/GoUp OnTriggerEnter Player) / key C, Vehicle, Vehicle/GoUp, Vehicle/ParkCube,
-//   ParkArea/{Center,Front,Back,Left,Right} (send ParkArea/Center OnTriggerEnter Vehicle/ParkCube), print ParkArea
+// SceneSelect: Levels/List/Level1.. (click), Levels/Back. ingame: Player, Vehicle, Vehicle/GoUp, Vehicle/ParkCube,
+//   key V (send Vehicle/GoUp OnTriggerEnter Player) / key C, print ParkArea,
+//   ParkArea/{Center,Front,Back,Left,Right} (send ParkArea/Center OnTriggerEnter Vehicle/ParkCube)
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.Events;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections;
 
 public class ParkArea : MonoBehaviour {
 	public ParkTriger[] Sides;
@@ -39,8 +38,6 @@ public class ParkArea : MonoBehaviour {
 				if(time >=completeTime){
 					time = completeTime;
 					succeed = true;
-					Hashtable tebl = new Hashtable();
-					tebl.Add("fuck",this.gameObject );
 					if(bar)
 						Destroy(bar.gameObject);
 					this.gameObject.SendMessage("ParkOK",center.target.gameObject,SendMessageOptions.DontRequireReceiver);

@@ -371,11 +371,11 @@ public class Garage : SDKComponent
         } else {
             UITween.ShowTween("UpgradeButton");
         }
-        float speedShow = (float)cars[nowCar].speed + cars[nowCar].nowLevel * cars[nowCar].speedAdd;
-        float speedShowmax = (float)cars[nowCar].speed + 5 * cars[nowCar].speedAdd;
+        float speedShow = cars[nowCar].speed + cars[nowCar].nowLevel * cars[nowCar].speedAdd;
+        float speedShowmax = cars[nowCar].speed + 5 * cars[nowCar].speedAdd;
 
-        float handlerShow = (float)cars[nowCar].handl + cars[nowCar].nowLevel * cars[nowCar].handlAdd;
-        float handlerShowmax = (float)cars[nowCar].handl + 5 * cars[nowCar].handlAdd;
+        float handlerShow = cars[nowCar].handl + cars[nowCar].nowLevel * cars[nowCar].handlAdd;
+        float handlerShowmax = cars[nowCar].handl + 5 * cars[nowCar].handlAdd;
 
         PropertyDisplayer.Fill(speedPropertyDisplayer, speedShow, speedShowmax);
         PropertyDisplayer.Fill(handlerPropertyDisplayer, handlerShow, handlerShowmax);

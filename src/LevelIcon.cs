@@ -65,14 +65,14 @@ public class LevelIcon : MonoBehaviour {
         }
         if (intImage.placeImage.Length> 0)
         {
-            int showCount = showedLevelNum.ToString().Length;
+            int showCount = showedLevelNum.Length;
             for (int i = 0; i < intImage.placeImage.Length; i++)
             {
                 if (i < showCount)
                 {
 
                     intImage.placeImage[i].gameObject.SetActive(true);
-                    int v = int.Parse(showedLevelNum.ToString().Substring(i,1));
+                    int v = int.Parse(showedLevelNum.Substring(i,1));
                     intImage.placeImage[i].sprite = intImage.nums[v];
                 }
                 else

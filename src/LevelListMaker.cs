@@ -9,7 +9,7 @@ public class LevelListMaker : MonoBehaviour {
 	{
 		List<GameObject> list = new List<GameObject>();
 		for (int i = 0; i < count; i++) {
-			GameObject go = (GameObject)Instantiate(item);
+			GameObject go = Instantiate(item);
 			go.name = item.name + (i + 1);
 			go.transform.SetParent(parent, false);
 			go.SetActive(true);

@@ -64,7 +64,7 @@ public class TerrainPlaneSetter : MonoBehaviour {
     public Vector3 WorldToTerrainPostion(Vector3 worldPosition) {
         var localPosition = targetTerrain.transform.InverseTransformPoint(worldPosition);
 
-        localPosition = new Vector3(Mathf.RoundToInt(localPosition.x / targetUnit.x), localPosition.y / targetUnit.y, (float) Mathf.RoundToInt(localPosition.z / targetUnit.z));
+        localPosition = new Vector3(Mathf.RoundToInt(localPosition.x / targetUnit.x), localPosition.y / targetUnit.y, Mathf.RoundToInt(localPosition.z / targetUnit.z));
         return localPosition;
     }
 

@@ -173,6 +173,6 @@ public class ToggleItem : MonoBehaviour {
             return false;
         }
 
-        return ((item.nowValue - item.targetValue).magnitude < epsilonValue) ? true : false;
+        return (item.nowValue - item.targetValue).magnitude < epsilonValue;
     }
 }

@@ -164,7 +164,7 @@ public class Garage : SDKComponent
     [ContextMenu("ShowGarageTip1")]
     public void ShowGarageTip1() {
         if (milaTor.Widget.WidgetManager.Instance.nowStackSize == 0) {
-            var temp = GameObject.Instantiate(Resources.Load("Garege_Tip1")) as GameObject;
+            GameObject.Instantiate(Resources.Load("Garege_Tip1"));
             PlayerPrefs.SetInt("ShowGarageTip1", PlayerPrefs.GetInt("ShowGarageTip1") + 1);
         }
     }

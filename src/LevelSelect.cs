@@ -27,7 +27,6 @@ public class LevelSelect : MonoBehaviour {
 			return;
 		}
 
-		int unLockCount = 0;
 		List<GameObject> list = maker.MakeList (levelDatas.Count);
 		string levelKeyHead = Main.GetLevelDataKeyHead (Main.Sington ().GetUserData ().currentModeId);
 		for (int i = 0; i < list.Count; i++) {
@@ -40,7 +39,6 @@ public class LevelSelect : MonoBehaviour {
 
 			if (datainfo.isunlock == true) {
 				icon.SetUnLock ();
-				unLockCount++;
 			} else {
 				icon.SetLock ();
 			}

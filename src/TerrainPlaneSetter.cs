@@ -140,7 +140,7 @@ public class TerrainPlaneSetter : MonoBehaviour {
             heightValue = Mathf.Max(heightValue, tempValue);
         } else {
             heightValue = Mathf.Min(heightValue, tempValue);
-        };
+        }
         return heightValue;
     }
 

@@ -74,7 +74,7 @@ public class ChooseGameMode : SDKComponent
     private void OnPlayBtnClick()
     {
         Main.Sington().GetUserData().currentModeId = chooseModeId;
-        Main.Sington().GetUserData().isAtvMode = Main.Sington().GetUserData().currentModeId == 0 || Main.Sington().GetUserData().currentModeId == 1;
+        Main.Sington().GetUserData().isAtvMode = Main.Sington().GetUserData().currentModeId == (int)GameModeType.AtvChallengeMode || Main.Sington().GetUserData().currentModeId == (int)GameModeType.AtvMode;
         if (PlayerPrefs.GetInt("FristTime",0) == 0)
         {
             PlayerPrefs.SetInt("FristTime", 1);

@@ -12,7 +12,7 @@ public class ToolTests {
     static T Add<T>(string n = "o") where T : Component { return new GameObject(n).AddComponent<T>(); }
     static Vector3 V(float x, float y, float z) { return new Vector3(x, y, z); }
     static void Eq(Vector3 e, Vector3 a) { Assert.True((e - a).magnitude < 1e-3f, e + " != " + a); }
-    static void C3(Color e, Color a) { Eq(V(e.r, e.g, e.b), V(a.r, a.g, a.b)); }
+    static void EqRgb(Color e, Color a) { Eq(V(e.r, e.g, e.b), V(a.r, a.g, a.b)); }
     static void Frames(int n) { for (int i = 0; i < n; i++) StandIn.Frame(); }
     static void Adj(TransformAdjust a, C c, Vector3 v) { a.targetCaculation = c; a.adjustValue = v; a.Adjust(); }
     static string Marks(PagePoint1 p) { return string.Concat(p.points.Select(i => i.sprite == p.choosePoint ? 1 : 0)); }
@@ -25,8 +25,8 @@ public class ToolTests {
     [Fact] public void LightAndPaiTween() {
         Light l = Add<LightChange>().gameObject.AddComponent<Light>();
         Material m = Add<Pai>().gameObject.AddComponent<Renderer>().material; m.color = Color.red; Frames(25);
-        C3(Color.red, l.color); Frames(15); C3(Color.white * 0.5f, m.color); Frames(10); C3(Color.green, l.color);
-        Frames(25); C3(Color.blue, l.color); Frames(5); C3(Color.red, m.color); Frames(20); C3(Color.green, l.color);
+        EqRgb(Color.red, l.color); Frames(15); EqRgb(Color.white * 0.5f, m.color); Frames(10); EqRgb(Color.green, l.color);
+        Frames(25); EqRgb(Color.blue, l.color); Frames(5); EqRgb(Color.red, m.color); Frames(20); EqRgb(Color.green, l.color);
     }
     [Fact] public void PagePointDots() {
         PagePoint1 p = Add<PagePoint1>(); PageSelect s = p.selector = p.gameObject.AddComponent<PageSelect>();

@@ -35,23 +35,23 @@ public class TerrainPlaneSetter : MonoBehaviour {
     }
 
     public bool IsAvailableHeight(Vector3 terrainPosition, TerrainSetterMode mode = TerrainSetterMode.TargetHeight) {
-        bool flag = false;
-        if (flag == false && mode == TerrainSetterMode.TargetHeight) {
-            flag = true;
-            return flag;
+        bool available = false;
+        if (available == false && mode == TerrainSetterMode.TargetHeight) {
+            available = true;
+            return available;
         }
         var heightValue = GetTerrainHeight((int) terrainPosition.x, (int) terrainPosition.z);
-        if (flag == false && (mode == TerrainSetterMode.OnlyIncreaseHeight && heightValue < terrainPosition.y)) {
-            flag = true;
+        if (available == false && (mode == TerrainSetterMode.OnlyIncreaseHeight && heightValue < terrainPosition.y)) {
+            available = true;
         }
-        if (flag == false && (mode == TerrainSetterMode.OnlyDecreaseHeigh && heightValue > terrainPosition.y)) {
-            flag = true;
+        if (available == false && (mode == TerrainSetterMode.OnlyDecreaseHeigh && heightValue > terrainPosition.y)) {
+            available = true;
         }
-        return flag;
+        return available;
     }
 
-    public static bool IsAvailableIndex(float value, int heightmapReSolution) {
-        if (value >= 0 && value < heightmapReSolution) {
+    public static bool IsAvailableIndex(float value, int heightmapResolution) {
+        if (value >= 0 && value < heightmapResolution) {
             return true;
         }
         return false;
@@ -145,13 +145,13 @@ public class TerrainPlaneSetter : MonoBehaviour {
     }
 
     private bool IsAvailableCollider(RaycastHit hit) {
-        bool flag = false;
+        bool available = false;
         if (hit.collider.transform == this.transform) {
-            flag = true;
+            available = true;
         } else if (hit.collider.transform.IsChildOf(this.transform)) {
-            flag = true;
+            available = true;
         }
-        return flag;
+        return available;
     }
 
     public enum TerrainColliderDetectFace {
